@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+/// <summary>
+/// Shows the touch-pad axes as text for debugging.
+/// </summary>
+public class DebugJoyStick : MonoBehaviour {
+    private UITouchPad jstick;
+
+
+    void Start ()
+    {
+        jstick = FindObjectOfType<UITouchPad>();
+	}
+
+    // Update is called once per frame
+    void Update()
+    {
+        GetComponent<Text>().text = "V="+jstick.GetVAxis()+"    H="+ jstick.GetHAxis();
+
+    }
+}
