@@ -33,5 +33,9 @@ public class MainMenuGarage : MonoBehaviour
         garage_gui.gameObject.SetActive(false);
         level_gui.gameObject.SetActive(true);
     }
+    public void OnBattle()
+    {
+        SceneManager.LoadScene("Battle");
+    }
     #endregion
 }

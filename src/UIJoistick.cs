@@ -7,10 +7,9 @@ using UnityEngine;
 public class UIJoistick : MonoBehaviour {
 
     /// <summary>
-    /// int.MinValue means no finger is tracked; the field starts at 0, so finger 0 counts as
-    /// tracked until the first release.
+    /// int.MinValue means no finger is tracked.
     /// </summary>
-    private int cur_finger_id;
+    private int cur_finger_id = int.MinValue;
     private Vector3 joystic_pos;
     private float radius;
     private float vertical_vol = 0;
