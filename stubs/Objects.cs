@@ -11,7 +11,7 @@ namespace UnityEngine
         static int last_id;
         readonly int id = ++last_id;
         internal bool destroyed;
-        public string name { get; set; }
+        public string name { get; internal set; }
 
         public int GetInstanceID() => id;
         static bool Dead(Object o) => ReferenceEquals(o, null) || o.destroyed;
@@ -43,7 +43,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
-        public bool activeSelf => active;
         internal bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         internal IEnumerable<GameObject> Tree() => transform.children.SelectMany(c => c.gameObject.Tree()).Prepend(this);
 
@@ -175,15 +174,11 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta;
-        public Rect rect => new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y);
+        public Rect rect => new Rect { width = sizeDelta.x, height = sizeDelta.y };
     }
 
     public struct Rect
     {
-        public float x, y, width, height;
-        public Rect(float x, float y, float width, float height)
-        {
-            this.x = x; this.y = y; this.width = width; this.height = height;
-        }
+        public float width, height;
     }
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
 {
     public class Collider : Component
     {
-        public bool isTrigger;
     }
 
     public class BoxCollider : Collider
@@ -115,7 +114,7 @@ namespace UnityEngine
         }
 
         // One fixed step: each body moves by its velocity; a move into a collider that it did not
-        // already overlap stops there (a trigger is passed through). Overlaps are contacts.
+        // already overlap stops there. Overlaps are contacts.
         internal static void Step()
         {
             var now = new HashSet<(Rigidbody, Collider)>();
@@ -142,9 +141,7 @@ namespace UnityEngine
                     rb.transform.position = start + move * ((float)k / steps);
                     BoxCollider hit = others.FirstOrDefault(c => own.Any(o => o.Overlaps(c)));
                     if (hit == null) continue;
-                    others.Remove(hit);
                     Touch(rb, hit, now);
-                    if (hit.isTrigger) continue;
                     rb.transform.position = start + move * ((float)(k - 1) / steps);
                     rb.velocity = Vector3.zero;
                     break;
@@ -157,9 +154,7 @@ namespace UnityEngine
         static void Touch(Rigidbody rb, Collider c, HashSet<(Rigidbody, Collider)> now)
         {
             now.Add((rb, c));
-            if (contacts.Contains((rb, c))) return;
-            if (c.isTrigger) Host.SendAll(rb.gameObject, "OnTriggerEnter", c);
-            else Host.SendAll(rb.gameObject, "OnCollisionEnter", new Collision { collider = c });
+            if (!contacts.Contains((rb, c))) Host.SendAll(rb.gameObject, "OnCollisionEnter", new Collision { collider = c });
         }
     }
 }

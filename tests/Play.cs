@@ -34,7 +34,12 @@ public abstract class Play
         return screen.ToString();
     }
 
-    protected static void Battle(params string[] level) => Do(level.Prepend("run 0.1").Prepend("tap GarageOk").Concat(new[] { "tap Start", "run 0.1" }).ToArray());
+    protected static void Battle(params string[] level)
+    {
+        Do("tap GarageOk", "run 0.1");
+        Do(level);
+        Do("tap Start", "run 0.1");
+    }
 
     protected static TankController Player => Object.FindObjectsOfType<TankController>().First(t => t.cmd == 0);
     protected static TankController[] Enemies => Object.FindObjectsOfType<TankController>().Where(t => t.cmd == 1).ToArray();
