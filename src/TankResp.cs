@@ -17,9 +17,10 @@ public class TankResp : MonoBehaviour
         // Установка повторяемости создания текущих префабов для созданных объектов
         for (int i = 0, count = EnemyCount.count; i<count; i++)
         {
-            // The team is set after Instantiate, so TankController.Awake has already run with the
-            // prefab's cmd and the red tint follows the prefab's cmd.
-            Transform go = Instantiate(tank_prefs[Random.Range(0, tank_prefs.Length)], transform.position + Vector3.right*i*20, new Quaternion()) as Transform;
+            // The team is set on the prefab before Instantiate, so TankController.Awake tints by it.
+            Transform pref = tank_prefs[Random.Range(0, tank_prefs.Length)];
+            pref.GetComponent<TankController>().cmd = cmd;
+            Transform go = Instantiate(pref, transform.position + Vector3.right*i*20, new Quaternion()) as Transform;
             go.GetComponent<TankController>().cmd = cmd;
         }
 

@@ -76,10 +76,10 @@ public class ControlsTests : Play
     }
 
     [Fact]
-    public void On_the_desktop_a_left_click_fires_and_the_mouse_drives_the_gamepad_but_not_on_Android()
+    public void A_left_click_raises_A_once_and_on_the_desktop_also_fires_and_the_wheel_is_X()
     {
         Battle();
-        Assert.Equal("", Out("mouse down 0", "scroll 1", "run 0.02"));
+        Assert.Equal("gamepad: A down\n", Out("mouse down 0", "scroll 1", "run 0.02"));
         Assert.Null(Object.FindObjectOfType<SnariadLife>());
         Environment.SetEnvironmentVariable("UNITY_PLATFORM", "WindowsEditor");
         Start.Boot();

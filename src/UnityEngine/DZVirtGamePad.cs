@@ -98,11 +98,11 @@ namespace UnityEngine
 
             if (IsWinPlatform())
             {
-                if (Input.GetMouseButtonDown(0))
+                if (Input.GetMouseButtonDown(0) && !Input.GetButtonDown("Fire1"))
                 {
                     OnABtnDown();
                 }
-                if (Input.GetMouseButtonUp(0))
+                if (Input.GetMouseButtonUp(0) && !Input.GetButtonUp("Fire1"))
                 {
                     OnABtnUp();
                 }
