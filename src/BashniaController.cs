@@ -7,7 +7,7 @@ using UnityEngine;
 public class BashniaController : MonoBehaviour
 {
     #region Параметры
-    private float curAngel;                       // текущий угол
+    private float curAngle;                       // текущий угол
     private float targetAngle;                    // необходимый угол
     private Vector3 target;                       //целевая точка в кот. должна смотреть башня
     private float speed = 10;                     // текущая скорость вращения башни

@@ -4,18 +4,18 @@ using UnityEngine.UI;
 /// Shows the touch-pad axes as text for debugging.
 /// </summary>
 public class DebugJoyStick : MonoBehaviour {
-    private UITouchPad jstick;
+    private UITouchPad touchPad;
 
 
     void Start ()
     {
-        jstick = FindObjectOfType<UITouchPad>();
+        touchPad = FindObjectOfType<UITouchPad>();
 	}
 
     // Update is called once per frame
     void Update()
     {
-        GetComponent<Text>().text = "V="+jstick.GetVAxis()+"    H="+ jstick.GetHAxis();
+        GetComponent<Text>().text = "V="+touchPad.GetVAxis()+"    H="+ touchPad.GetHAxis();
 
     }
 }
