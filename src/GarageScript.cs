@@ -25,8 +25,8 @@ public class GarageScript : MonoBehaviour
     void Start()
     {
         bayBtn = GameObject.Find("BayTank").transform;
-        LvlBtn = GameObject.Find("GarageOk").transform; ;
-        balance = PlayerPrefs.GetInt("balanse"); ;
+        LvlBtn = GameObject.Find("GarageOk").transform;
+        balance = PlayerPrefs.GetInt("balanse");
         // A saved balance below -1000 is raised to -1000, so losses cannot drive it lower than
         // that.
         if (balance < -1000)
